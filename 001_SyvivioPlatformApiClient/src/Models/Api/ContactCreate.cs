@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+
+namespace Syvivio.Platform.Api.Client.Models.Api
+{
+    public class ContactCreate
+    {
+        public int? AccountId { get; set; }
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string CompanyRole { get; set; }
+        public string Email { get; set; }
+        public string Phone { get; set; }
+        public string MobilePhone { get; set; }
+        public string Fax { get; set; }
+        public bool? IsPrimary { get; set; }
+        public bool? IsBillTo { get; set; }
+        public int? LeadSourceId { get; set; }
+        public StorefrontUserCreate StorefrontUser { get; set; }
+        public IEnumerable<CustomFieldValueSave> CustomFields { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+namespace Syvivio.Platform.Api.Client.Models.Api
+{
+    public class ContactPatch
+    {
+        public int? AccountId { get; set; }
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string CompanyRole { get; set; }
+        public string Email { get; set; }
+        public string Phone { get; set; }
+        public string MobilePhone { get; set; }
+        public string Fax { get; set; }
+        public bool? IsPrimary { get; set; }
+        public bool? IsBillTo { get; set; }
+        public int? LeadSourceId { get; set; }
+        public StorefrontUserPatch StorefrontUser { get; set; }
+    }
+}

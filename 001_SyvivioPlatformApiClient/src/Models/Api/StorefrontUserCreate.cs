@@ -1,0 +1,10 @@
+namespace Syvivio.Platform.Api.Client.Models.Api
+{
+    public class StorefrontUserCreate
+    {
+        public bool IsEnabled { get; set; }
+        public string DateFormat { get; set; }
+        public string Language { get; set; }
+        public bool RandomActivation { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Syvivio.Platform.Api.Client.Models.Api
+{
+    public class StorefrontUserPatch
+    {
+        public bool IsEnabled { get; set; }
+        public string DateFormat { get; set; }
+        public string Language { get; set; }
+    }
+}

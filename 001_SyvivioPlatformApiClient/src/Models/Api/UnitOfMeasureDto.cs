@@ -1,0 +1,10 @@
+using System;
+
+namespace Syvivio.Platform.Api.Client.Models.Api
+{
+    public class UnitOfMeasureDto
+    {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+    }
+}

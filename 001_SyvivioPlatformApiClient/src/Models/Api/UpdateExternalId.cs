@@ -1,0 +1,7 @@
+namespace Syvivio.Platform.Api.Client.Models.Api
+{
+    public class UpdateExternalId
+    {
+        public string externalId { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Syvivio.Platform.Api.Client.Models.Api.V3
+{
+    public class LitePriceGroup
+    {
+        public Guid Id { get; set; }
+
+        public string Name { get; set; }
+    }
+}

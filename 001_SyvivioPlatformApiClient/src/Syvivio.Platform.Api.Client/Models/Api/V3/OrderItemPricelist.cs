@@ -1,0 +1,13 @@
+namespace Syvivio.Platform.Api.Client.Models.Api.V3
+{
+    public class OrderItemPricelist
+    {
+        public int Id { get; set; }
+
+        public string Name { get; set; }
+
+        public LiteDiscount Discount { get; set; }
+
+        public decimal Total { get; set; }
+    }
+}
