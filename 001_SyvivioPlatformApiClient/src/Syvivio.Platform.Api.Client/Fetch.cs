@@ -37,28 +37,30 @@ namespace Syvivio.Platform.Api.Client
             _filter = filter;
         }
 
-        private async Task<List<T>> MakeRequest()
+        internal int Version => _version;
+
+        internal async Task<TResult> MakeRequest<TResult>(IReadOnlyDictionary<string, string> query = null)
         {
             var filter = _filter != null
                 ? Expressions.FilterString.Generate(_filter, true, _toReplace)
                 : default;
 
-            var queryString = new Dictionary<string, string>();
+            var queryString = new Dictionary<string, string>(query ?? new Dictionary<string, string>());
             if(filter != null)
                 queryString["$filter"] = filter;
             if(_include?.Any() == true)
                 queryString["include"] = string.Join(",", _include);
 
-            using var request = new HttpRequestMessage(HttpMethod.Get, _url + "?" + string.Join("&", queryString.Select(a => a.Key + "=" + Uri.EscapeDataString(a.Value))));
+            using var request = new HttpRequestMessage(HttpMethod.Get, _url + (_url.Contains('?') ? "&" : "?") + string.Join("&", queryString.Select(a => a.Key + "=" + Uri.EscapeDataString(a.Value))));
             if(_version == 3)
                 request.Headers.Add("X-Api-Version", "3");
             using var response = await _httpClient.SendAsync(request).ConfigureAwait(false);
-            return await response.Content.ReadAsJsonAsync<List<T>>().ConfigureAwait(false);
+            return await response.Content.ReadAsJsonAsync<TResult>().ConfigureAwait(false);
         }
 
         public async IAsyncEnumerator<T> GetAsyncEnumerator(CancellationToken cancellationToken = default)
         {
-            foreach (var item in await MakeRequest())
+            foreach (var item in await MakeRequest<List<T>>())
                 yield return item;
         }
 

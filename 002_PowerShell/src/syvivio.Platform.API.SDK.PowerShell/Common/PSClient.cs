@@ -47,14 +47,14 @@ namespace syvivio.Platform.API.SDK.PowerShell.Common
                     }
                     else
                     {
-                        cmdlet.WriteObject("You did not configure the credentials. Please run 'Set-EvvimexProfile' and retry!");
+                        cmdlet.WriteObject("You did not configure the credentials. Please run 'Set-IwcProfile' and retry!");
                         return;
                     }
                     
                 }
                 else
                 {
-                    cmdlet.WriteObject("Configuration file was empty. Please run 'Set-EvvimexProfile' and retry!");
+                    cmdlet.WriteObject("Configuration file was empty. Please run 'Set-IwcProfile' and retry!");
                 }
             }
         }
@@ -79,6 +79,11 @@ namespace syvivio.Platform.API.SDK.PowerShell.Common
                 // Decrypt the data.
                 byte[] decryptedData = ProtectedData.Unprotect(encryptedData, null, DataProtectionScope.CurrentUser);
                 encryptedDataHex = Encoding.Unicode.GetString(decryptedData);
+            }
+            else
+            {
+                // Off Windows, ConvertFrom-SecureString writes the UTF-16 bytes as hex without encryption
+                encryptedDataHex = Encoding.Unicode.GetString(encryptedData);
             }
             
             return encryptedDataHex;

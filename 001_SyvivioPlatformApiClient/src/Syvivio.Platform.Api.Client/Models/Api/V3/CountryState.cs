@@ -1,5 +1,14 @@
 namespace Syvivio.Platform.Api.Client.Models.Api.V3
 {
+    public class CountryState
+    {
+        public int Id { get; set; }
+
+        public string Name { get; set; }
+
+        public string Code { get; set; }
+    }
+
     public class CountryStateCreate
     {
         /// <summary>

@@ -567,7 +567,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Accounts
 
             if(Address2 != null)
             {
-                billingAddress.Address = Address2;
+                billingAddress.Address2 = Address2;
             }
 
             if(City != null)

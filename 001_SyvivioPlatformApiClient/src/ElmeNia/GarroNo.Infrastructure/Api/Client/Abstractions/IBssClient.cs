@@ -205,13 +205,13 @@ namespace Syvivio.Platform.Api.Client.Abstractions
         IPaginatedFetch<SubscriptionCustomField> GetSetupSubscriptionCustomFields();
 
         IPaginatedFetch<ApplicationInstanceProduct> GetSynchronizationProducts(int systemId);
-        Task<IPaginatedData<AccountV3>> GetAccountsV3(int pageIndex, int pageSize, string include, string filter, string orderBy);
+        Task<IPaginatedData<AccountV3>> GetAccountsV3(int pageIndex, int pageSize, string include, string filter, string orderBy = null);
 
         ISingleFetch<AccountV3> GetAccountV3(int accountId, string include);
-        Task<IPaginatedData<TaxAuthority>> GetTaxAuthorities(int pageIndex, int pageSize, string filter, string orderBy);
-        Task<IPaginatedData<PaymentMethodV3>> GetPaymentMethodsV3(int pageIndex, int pageSize, string filter, string orderBy);
-        Task<IPaginatedData<IndustryV3>> GetOrganizationIndustries(int pageIndex, int pageSize, string filter, string orderBy);
-        Task<IPaginatedData<LeadSource>> GetOrganizationLeadSources(int pageIndex, int pageSize, string filter, string orderBy);
+        Task<IPaginatedData<TaxAuthority>> GetTaxAuthorities(int pageIndex, int pageSize, string filter, string orderBy = null);
+        Task<IPaginatedData<PaymentMethodV3>> GetPaymentMethodsV3(int pageIndex, int pageSize, string filter, string orderBy = null);
+        Task<IPaginatedData<IndustryV3>> GetOrganizationIndustries(int pageIndex, int pageSize, string filter, string orderBy = null);
+        Task<IPaginatedData<LeadSource>> GetOrganizationLeadSources(int pageIndex, int pageSize, string filter, string orderBy = null);
         Task<IPaginatedData<ContactV3>> GetContacts(int pageIndex, int pageSize, string include, string filter, string orderBy);
         ISingleFetch<ContactV3> GetContact(int contactId, string include);
         Task<List<CustomFieldsByGroupingDto>> GetContactCustomFields(int contactId);
@@ -231,13 +231,13 @@ namespace Syvivio.Platform.Api.Client.Abstractions
         Task<List<UnitV3>> GetOrganizationUnits(int unitGroupId);
         Task<IPaginatedData<InvoiceType2>> GetOrganizationInvoiceTypes(int pageIndex, int pageSize, string filter, string orderBy);
         Task<IPaginatedData<InvoiceStatus2>> GetOrganizationInvoiceStatuses(int pageIndex, int pageSize, string filter, string orderBy);
-        Task<IPaginatedData<SystemCountry>> GetSystemValueCountries(int pageIndex, int pageSize, string include, string filter, string orderBy);
+        Task<IPaginatedData<SystemCountry>> GetSystemValueCountries(int pageIndex, int pageSize, string include, string filter, string orderBy = null);
         Task<List<SystemCountryState>> GetSystemValueCountryStates(int countryId);
         Task<IPaginatedData<UsageLegacy>> GetSubscriptionsAzureUsage(Guid subscriptionId, int pageIndex, int pageSize);
         ISingleFetch<UsagesByMeter> GetSubscriptionsAzurePlanByMeterUsage(Guid subscriptionId);
         ISingleFetch<UsagesByResource> GetSubscriptionsAzurePlanByResourceUsage(Guid subscriptionId);
         Task<List<SubscriptionAddon>> GetSubscriptionAddons(Guid subscriptionId);
-        Task<IPaginatedData<V3.Subscription>> GetSubscriptions(int pageIndex, int pageSize, string include, string filter, string orderBy);
+        Task<IPaginatedData<V3.Subscription>> GetSubscriptions(int pageIndex, int pageSize, string include, string filter, string orderBy = null);
         Task<IPaginatedData<CurrencyV3>> GetOrganizationCurrencies(int pageIndex, int pageSize, string filter, string orderBy);
         Task<IPaginatedData<OrganizationLanguage>> GetOrganizationLanguages(int pageIndex, int pageSize, string filter, string orderBy);
         Task<IPaginatedData<Order>> GetOrders(int pageIndex, int pageSize, string include, string filter, string orderBy);

@@ -1,0 +1,4 @@
+namespace Syvivio.Platform.Api.Client.Models.Api
+{
+    public class CancelSubscriptionRequest : SubscriptionActionRequest { }
+}

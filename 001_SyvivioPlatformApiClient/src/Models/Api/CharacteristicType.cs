@@ -1,0 +1,8 @@
+namespace Syvivio.Platform.Api.Client.Models.Api
+{
+    public enum CharacteristicType
+    {
+        Static,
+        Dynamic
+    }
+}

@@ -1,0 +1,9 @@
+namespace Syvivio.Platform.Api.Client.Models.Api
+{
+    public class ExternalSystem
+    {
+        public int id { get; set; }
+        public string name { get; set; }
+        public string code { get; set; }
+    }
+}

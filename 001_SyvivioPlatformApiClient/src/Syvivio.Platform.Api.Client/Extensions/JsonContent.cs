@@ -1,0 +1,14 @@
+using System.Net.Http;
+using System.Text;
+using Newtonsoft.Json;
+
+namespace Syvivio.Platform.Api.Client.Extensions
+{
+    public static class JsonContent
+    {
+        public static StringContent From(object value)
+        {
+            return new StringContent(JsonConvert.SerializeObject(value), Encoding.UTF8, "application/json");
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Syvivio.Platform.Api.Client.Models.Api.V3
+{
+    public enum ChargeRule
+    {
+        Highest,
+        Average,
+        Latest
+    }
+}

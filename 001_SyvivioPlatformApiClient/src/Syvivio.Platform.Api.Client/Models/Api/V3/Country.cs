@@ -1,0 +1,4 @@
+namespace Syvivio.Platform.Api.Client.Models.Api.V3
+{
+    public class Country : CountryV3 { }
+}

@@ -1,0 +1,8 @@
+namespace Syvivio.Platform.Api.Client.Models.Api.V3
+{
+    public enum PartialCharges
+    {
+        OnOrderDay,
+        OnBillingDay
+    }
+}
