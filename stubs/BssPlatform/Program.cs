@@ -116,7 +116,7 @@ sealed class Store(JsonObject seed)
                 if (method is "POST" or "PUT" && actionAt < segments.Length)
                 {
                     var target = Resolve(string.Join('/', segments[..actionAt]));
-                    return target.IsItem ? Json(Act((JsonObject)target.Node!, segments[^1], body)) : Results.NotFound();
+                    return target.IsItem ? Json(Act((JsonObject)target.Node!, target.Collection, segments[^1], body)) : Results.NotFound();
                 }
                 var found = Resolve(path);
                 switch (method)
@@ -242,11 +242,13 @@ sealed class Store(JsonObject seed)
         return item;
     }
 
-    private JsonNode Act(JsonObject item, string action, JsonNode? body)
+    private JsonNode Act(JsonObject item, JsonArray? collection, string action, JsonNode? body)
     {
         if (Actions[action] is { } status)
         {
             if (Get(item, "status") is JsonObject named) Set(named, "name", status);
+            else if (Get(item, "status") == null && collection?.OfType<JsonObject>().Any(i => Get(i, "status") is JsonObject) == true)
+                Set(item, "status", new JsonObject { ["name"] = status }); // as the collection's items hold it (orders, invoices)
             else Set(item, "status", status);
             if (action is "execute" or "skipprovisioning")
                 Set(item, "executionStatus", new JsonObject { ["status"] = status });
@@ -277,9 +279,11 @@ sealed class Store(JsonObject seed)
             fields.Remove(key);
             item[key] = value;
         }
-        // A reference sent as <name>Id is read back as <name> {id}, as the models hold it (billToAccountId -> billToAccount)
+        // A reference sent as <name>Id is read back as <name> {id}, as the models hold it (billToAccountId -> billToAccount),
+        // unless the collection's items hold <name> as a plain value (currencyId -> currency "USD")
         foreach (var (key, value) in item.ToList())
-            if (key.Length > 2 && key.EndsWith("Id") && value is JsonValue && Key(item, key[..^2]) == null)
+            if (key.Length > 2 && key.EndsWith("Id") && value is JsonValue && Key(item, key[..^2]) == null
+                && !collection.OfType<JsonObject>().Any(i => Get(i, key[..^2]) is JsonValue))
                 item[key[..^2]] = new JsonObject { ["id"] = value.DeepClone() };
         if (collection.OfType<JsonObject>().Any(i => Key(i, "createdAt") != null)) // stamped like the collection's items
             foreach (var stamp in new[] { "createdAt", "updatedAt" })
