@@ -5,12 +5,17 @@ set -euo pipefail
 here="$PWD"
 cd "$(dirname "$0")"
 url="${BSS_URL:-http://127.0.0.1:5080}"
+log=stubs/BssPlatform/bin/stand-in.log
 dotnet tool restore
 dotnet build BackEnd.sln -nologo -v q
-dotnet run --no-build --project stubs/BssPlatform -- --urls "$url" > stubs/BssPlatform/bin/stand-in.log 2>&1 &
+dotnet stubs/BssPlatform/bin/Debug/net10.0/BssPlatform.dll --urls "$url" > "$log" 2>&1 &
 stub=$!
-trap 'kill $stub 2>/dev/null; pkill -f "BssPlatform.*--urls $url" 2>/dev/null || true' EXIT
-hostport="${url#*://}"; host="${hostport%%:*}"; port="${hostport##*:}"; port="${port%%/*}"
-for _ in $(seq 100); do (echo > "/dev/tcp/$host/$port") 2>/dev/null && break; sleep 0.2; done
-echo "BSS platform stand-in at $url (log: stubs/BssPlatform/bin/stand-in.log)"
-dotnet pwsh -NoLogo -NoExit -WorkingDirectory "$here" -Command "Import-Module '$PWD/002_PowerShell/src/bin/Debug/net10.0/syvivio.Platform.API.SDK.PowerShell.psd1'"
+trap 'kill $stub 2>/dev/null || true' EXIT
+until grep -q "Now listening on" "$log"; do
+    kill -0 $stub 2>/dev/null || { cat "$log" >&2; echo "The BSS platform stand-in did not start at $url." >&2; exit 1; }
+    sleep 0.2
+done
+echo "BSS platform stand-in at $url (log: $log)"
+quote() { printf "'%s'" "${1//\'/\'\'}"; }
+# dotnet pwsh runs here, where its tool manifest is; pwsh then works in the caller's folder, as its process too
+dotnet pwsh -NoLogo -NoExit -WorkingDirectory "$here" -Command "[System.IO.Directory]::SetCurrentDirectory($(quote "$here")); Import-Module $(quote "$PWD/002_PowerShell/src/bin/Debug/net10.0/syvivio.Platform.API.SDK.PowerShell.psd1")"

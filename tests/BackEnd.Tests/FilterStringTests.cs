@@ -30,6 +30,7 @@ public class FilterStringTests
         Assert.Equal("BillToAccount/Id eq 7", FilterString.Generate<AccountV3>(a => a.BillToAccount.Id == billTo.Id, false));
         var toReplace = new Dictionary<string, string> { { "BillToAccount.Id", "billToAccountId" } };
         Assert.Equal("billToAccountId eq 7", FilterString.Generate<AccountV3>(a => a.BillToAccount.Id == 7, true, toReplace));
+        Assert.Equal("CreaditLimitAmount ge 300", FilterString.Generate<Syvivio.Platform.Api.Client.Models.Api.AccountDto>(a => a.CreditLimitAmount >= 300, true));
     }
 
     [Fact]

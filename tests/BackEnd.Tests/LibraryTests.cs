@@ -133,6 +133,9 @@ public sealed class LibraryTests : IDisposable
         Assert.NotNull(acme.Single().CustomFields);
         Assert.Null((await All(_client.GetAccountsV3().WhereRemote(a => a.Name == "Acme Corporation"))).Single().CustomFields);
         Assert.Throws<InvalidOperationException>(() => _client.GetAccountsV3().Include(a => a.Name));
+
+        var created = await _client.CreateAccountV3(new AccountCreate { Name = "Due notes", NoteType = NoteType.DisplayOnDueInvoices });
+        Assert.Contains(created.Id, (await All(_client.GetAccountsV3().WhereRemote(a => a.NoteType == NoteType.DisplayOnDueInvoices))).Select(a => a.Id));
     }
 
     [Fact]

@@ -111,8 +111,8 @@ public sealed class ModuleTests : IDisposable
         Assert.Equal(2, (int)account["leadSourceId"]!);
         Assert.Equal(1, (int)account["taxAuthorityId"]!);
         Assert.Equal(_standIn.Seed["store"]!["paymentmethods"]![0]!["id"]!.ToString(), account["paymentMethodId"]!.ToString());
-        Assert.Equal(2, (int)account["noteType"]!);
-        Assert.Equal(5, (int)account["prorateBilling"]!["day"]!);
+        Assert.Equal("DisplayOnDueInvoices", account["noteType"]!.ToString());
+        Assert.Equal("Day5", account["prorateBilling"]!["day"]!.ToString());
         Assert.Equal("Main St 1", account["billingAddress"]!["address"]!.ToString());
         Assert.Equal("Suite 9", account["billingAddress"]!["address2"]!.ToString());
         Assert.Equal(2, (int)account["billingAddress"]!["stateId"]!);
@@ -170,7 +170,7 @@ public sealed class ModuleTests : IDisposable
         Assert.Equal($"File 'syvivio.Platform.API.SDK.PowerShell-1.0.0.html' created at: {_folder}/", Run("Get-EvvimexToolDocumentation").Single().ToString());
         var html = File.ReadAllText(Path.Combine(_folder, "syvivio.Platform.API.SDK.PowerShell-1.0.0.html"));
         Assert.Equal(8, html.Split("<h3 id=").Length - 1);
-        Assert.Contains("New-EvvimexAccount [-Name] <string>", html);
+        Assert.Contains("New-EvvimexAccount [-Name] &lt;string&gt;", html);
         Assert.Contains("<b>PARAMETERS</b>", html);
     }
 

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Reflection;
+using Newtonsoft.Json;
 
 namespace Syvivio.Platform.Api.Client.Expressions
 {
@@ -76,10 +78,12 @@ namespace Syvivio.Platform.Api.Client.Expressions
         private static string FieldName(MemberExpression member, ParameterExpression parameter, bool camelCase, IReadOnlyDictionary<string, string> toReplace)
         {
             var names = new List<string>();
+            var jsonNames = new List<string>();
             Expression current = member;
             while (current is MemberExpression m)
             {
                 names.Insert(0, m.Member.Name);
+                jsonNames.Insert(0, m.Member.GetCustomAttribute<JsonPropertyAttribute>()?.PropertyName);
                 current = m.Expression;
             }
             if (current != parameter)
@@ -87,7 +91,7 @@ namespace Syvivio.Platform.Api.Client.Expressions
 
             if (toReplace != null && toReplace.TryGetValue(string.Join(".", names), out var replaced))
                 return replaced;
-            return string.Join("/", names.Select(n => camelCase ? char.ToLowerInvariant(n[0]) + n.Substring(1) : n));
+            return string.Join("/", names.Select((n, i) => jsonNames[i] ?? (camelCase ? char.ToLowerInvariant(n[0]) + n.Substring(1) : n)));
         }
 
         private static string Literal(object value)

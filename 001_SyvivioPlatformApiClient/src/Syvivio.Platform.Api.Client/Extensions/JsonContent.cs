@@ -1,6 +1,7 @@
 using System.Net.Http;
 using System.Text;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
 
 namespace Syvivio.Platform.Api.Client.Extensions
 {
@@ -8,7 +9,7 @@ namespace Syvivio.Platform.Api.Client.Extensions
     {
         public static StringContent From(object value)
         {
-            return new StringContent(JsonConvert.SerializeObject(value), Encoding.UTF8, "application/json");
+            return new StringContent(JsonConvert.SerializeObject(value, new StringEnumConverter()), Encoding.UTF8, "application/json");
         }
     }
 }

@@ -108,7 +108,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Common
                 currentSession.AddCommand("Out-String");
                 Collection<PSObject> helpInfo = currentSession.Invoke();
 
-                string helpFileEntry = helpInfo[0].ToString();
+                string helpFileEntry = System.Net.WebUtility.HtmlEncode(helpInfo[0].ToString());
                 helpFileEntry = MakeCmdletHeadersBold(helpFileEntry);
 
                 helpFileContent = helpFileContent + "<pre>" + "\n" + helpFileEntry + "\n" + "</pre>\n";
