@@ -93,8 +93,23 @@ sealed class Store(JsonObject seed)
     private static readonly HashSet<string> GuidCollections =
         ["subscriptions", "orders", "products", "invoices", "assets", "futureactions", "paymentmethods", "addons", "items", "currencies", "units"];
 
+    // Part of the stand-in: the V2 models name or shape some fields otherwise than V3. The store holds the V3 shape; V2 bodies
+    // and answers pass through these pairs, by the collection's name: (V2 path, V3 path), where a/b is field b of object a
+    private static readonly Dictionary<string, (string V2, string V3)[]> Version2 = new()
+    {
+        ["accounts"] = [("enableOrdering", "orderingEnabled"), ("enableReselling", "resellingEnabled"), ("isTaxable", "taxable"),
+                        ("creaditLimitAmount", "creditLimit"), ("separateInvoicesEnabled", "separateInvoices"),
+                        ("autoInvoiceNotificationEnabled", "autoInvoiceNotification"), ("taxAuthority", "taxAuthority/name")],
+        ["subscriptions"] = [("unit", "unit/name"), ("billingAccount", "billingTo"), ("createdDate", "createdAt"), ("isRenewAutomatically", "automaticRenewal")],
+        ["paymentmethods"] = [("active", "isActive"), ("default", "isDefault"), ("storefrontUse", "isStorefrontUse")],
+        ["pricelists"] = [("currency/mnemonic", "currency")],
+    };
+
     private readonly Dictionary<string, JsonNode?> _paths =
         seed.ToDictionary(p => p.Key.Trim('/').ToLowerInvariant(), p => p.Value?.DeepClone());
+
+    // Part of the stand-in: the custom field definitions (group; field id, name, apiField) that the seed holds, by field id
+    private readonly Dictionary<string, (JsonObject Group, JsonObject Field)> _customFields = Definitions(seed);
     private readonly Lock _lock = new();
 
     private readonly record struct Found(JsonNode? Node, JsonArray? Collection = null, string? CollectionPath = null)
@@ -111,6 +126,15 @@ sealed class Store(JsonObject seed)
         {
             try
             {
+                // <collection>/invoiced adds to the collection; <collection>/<name> with the body's <item>Id adds under that item
+                if (method == "POST" && segments is [.., "invoiced"])
+                    segments = segments[..^1];
+                if (method == "POST" && segments is [var owners, var name] && Resolve(string.Join('/', segments)).Node == null
+                    && body is JsonObject named && Get(named, owners.TrimEnd('s') + "Id") is JsonValue ownerId)
+                    segments = [owners, Text(ownerId), name];
+                path = string.Join('/', segments);
+                if (!version3 && method == "PUT" && segments is [_, _, "syncoptions"] && body is JsonObject options)
+                    return SyncOptions(segments[..2], options);
                 var actionAt = segments.Length;
                 while (actionAt > 1 && Actions.ContainsKey(segments[actionAt - 1])) actionAt--;
                 if (method is "POST" or "PUT" && actionAt < segments.Length)
@@ -124,16 +148,28 @@ sealed class Store(JsonObject seed)
                     case "GET" when found.Node is JsonArray collection:
                         return Json(List(collection, path, query, version3));
                     case "GET" when found.Node != null:
-                        return Json(Strip(found.Node.DeepClone(), found.CollectionPath, Includes(query)));
+                        var answer = Strip(found.Node.DeepClone(), found.CollectionPath, Includes(query));
+                        return Json(version3 ? answer : Translate(answer, found.CollectionPath, false));
                     case "POST" when found.Node is JsonArray collection:
-                        return Json(Add(collection, path, body));
+                        return Json(Add(collection, path, body, version3));
                     case "POST" when found.Node == null && ParentExists(path):
                         var created = new JsonArray();
-                        _paths[path] = created;
-                        return Json(Add(created, path, body));
+                        if (Resolve(string.Join('/', segments[..^1])) is { IsItem: true } parent)
+                            Set((JsonObject)parent.Node!, segments[^1], created); // held by the item, as its include shows it
+                        else
+                            _paths[path] = created;
+                        return Json(Add(created, path, body, version3));
                     case "PUT" when found.IsItem && body is JsonObject fields:
                         Merge((JsonObject)found.Node!, fields);
                         return Json(found.Node!.DeepClone());
+                    case "PUT" when !found.IsItem && !_paths.ContainsKey(path) && Resolve(string.Join('/', segments[..^1])) is { IsItem: true } item:
+                        // a field of the item: externalid {externalId} sets its externalId, customfields [{id, value}] its values
+                        var held = (JsonObject)item.Node!;
+                        var inner = body is JsonObject one ? Key(one, segments[^1]) : null; // {externalId} for externalid
+                        var field = inner ?? segments[^1];
+                        Set(held, field, Value(held, field, Camel(inner != null ? body![inner] : body)));
+                        Touch(held);
+                        return Json(body is JsonObject ? body : Get(held, field)?.DeepClone());
                     case "PUT" when !found.IsItem && ParentExists(path):
                         _paths[path] = body?.DeepClone();
                         return Json(body);
@@ -179,6 +215,7 @@ sealed class Store(JsonObject seed)
             JsonArray collection when collection.FirstOrDefault(i => string.Equals(IdOf(i), last, StringComparison.OrdinalIgnoreCase)) is { } item
                 => new Found(item, collection, parentPath),
             JsonObject parent when Get(parent, last) is { } field => new Found(field),
+            null when !parentPath.Contains('/') => Nested(parentPath, last), // addons/{id}: an addon that a subscription holds
             _ => default,
         };
     }
@@ -193,7 +230,7 @@ sealed class Store(JsonObject seed)
 
     private JsonNode List(JsonArray collection, string path, IQueryCollection query, bool version3)
     {
-        IEnumerable<JsonNode?> items = collection;
+        IEnumerable<JsonNode?> items = version3 ? collection : collection.Select(i => Translate(i?.DeepClone(), path, false)).ToList();
         if (query["$filter"].ToString() is { Length: > 0 } filter)
             items = items.Where(OData.Filter(filter)).ToList();
         if (query["orderBy"].ToString() is { Length: > 0 } orderBy)
@@ -262,12 +299,20 @@ sealed class Store(JsonObject seed)
             : item.DeepClone();
     }
 
-    private static JsonNode Add(JsonArray collection, string path, JsonNode? body)
+    private JsonNode Add(JsonArray collection, string path, JsonNode? body, bool version3)
     {
         if (Camel(body) is not JsonObject fields)
             throw new FormatException("The body must be a JSON object.");
         var ids = collection.Select(IdOf).OfType<string>().ToList();
         var given = Get(fields, "id");
+        // Just an id under an item links the item of that id of the top-level collection of that name (accounts/1/pricelists {id})
+        if (fields.Count == 1 && given is JsonValue && path.Contains('/') && _paths.GetValueOrDefault(path.Split('/')[^1]) is JsonArray top
+            && top.FirstOrDefault(i => IdOf(i) == IdOf(fields)) is { } linked)
+        {
+            if (!ids.Contains(IdOf(fields)!))
+                collection.Add(linked.DeepClone());
+            return linked.DeepClone();
+        }
         JsonNode id = given is JsonValue && !IsDefault(given) && !ids.Contains(IdOf(fields)!, StringComparer.OrdinalIgnoreCase)
             ? given.DeepClone()
             : (ids.Count > 0 ? ids.Any(i => Guid.TryParse(i, out _)) : path.Split('/').Any(GuidCollections.Contains))
@@ -277,8 +322,10 @@ sealed class Store(JsonObject seed)
         foreach (var (key, value) in fields.ToList().Where(p => !p.Key.Equals("id", StringComparison.OrdinalIgnoreCase)))
         {
             fields.Remove(key);
-            item[key] = value;
+            item[key] = Value(item, key, value);
         }
+        if (!version3)
+            Translate(item, path, true);
         // A reference sent as <name>Id is read back as <name> {id}, as the models hold it (billToAccountId -> billToAccount),
         // unless the collection's items hold <name> as a plain value (currencyId -> currency "USD")
         foreach (var (key, value) in item.ToList())
@@ -292,11 +339,11 @@ sealed class Store(JsonObject seed)
         return item.DeepClone();
     }
 
-    private static void Merge(JsonObject item, JsonObject fields)
+    private void Merge(JsonObject item, JsonObject fields)
     {
         foreach (var (key, value) in ((JsonObject)Camel(fields)!).ToList())
             if (!key.Equals("id", StringComparison.OrdinalIgnoreCase))
-                Set(item, key, value?.DeepClone());
+                Set(item, key, Value(item, key, value?.DeepClone()));
         Touch(item);
     }
 
@@ -336,6 +383,118 @@ sealed class Store(JsonObject seed)
             }
         }
         Touch(item);
+    }
+
+    // Part of the stand-in: an item in the other version's names; each pair's value moves from one path to the other
+    private static JsonNode? Translate(JsonNode? node, string? collectionPath, bool toStore)
+    {
+        if (node is not JsonObject item || collectionPath == null || !Version2.TryGetValue(collectionPath.Split('/')[^1], out var pairs))
+            return node;
+        var moved = pairs.Select(p => toStore ? (To: p.V3, Value: Take(item, p.V2)) : (To: p.V2, Value: Take(item, p.V3))).ToList();
+        foreach (var (to, value) in moved.Where(m => m.Value != null))
+        {
+            var names = to.Split('/');
+            var parent = names[..^1].Aggregate(item, (o, name) => Get(o, name) as JsonObject ?? (JsonObject)Set(o, name, new JsonObject())!);
+            Set(parent, names[^1], value);
+        }
+        return item;
+    }
+
+    // Takes the path's top-level field off the item and answers the value at the path
+    private static JsonNode? Take(JsonObject item, string path)
+    {
+        var names = path.Split('/');
+        if (Key(item, names[0]) is not { } key)
+            return null;
+        var value = item[key];
+        item.Remove(key);
+        foreach (var name in names[1..])
+            value = value is JsonObject o ? Get(o, name) : null;
+        return value?.DeepClone();
+    }
+
+    // Part of the stand-in: what a field is set to. Custom field values sent as [{id, value}] go into the grouped shape
+    // that the clients read, into the groups that the field already holds
+    private JsonNode? Value(JsonObject item, string field, JsonNode? value)
+    {
+        if (!field.Equals("customFields", StringComparison.OrdinalIgnoreCase) || value is not JsonArray values
+            || !values.Any(v => v is JsonObject o && Key(o, "value") != null))
+            return value;
+        var groups = Get(item, field) is JsonArray held && held.All(g => g is JsonObject o && Get(o, "groupFields") is JsonArray) ? (JsonArray)held.DeepClone() : [];
+        foreach (var sent in values.OfType<JsonObject>())
+        {
+            var id = IdOf(sent) ?? "";
+            if (!_customFields.TryGetValue(id, out var definition))
+                throw new FormatException($"There is no custom field {id}.");
+            var group = groups.OfType<JsonObject>().FirstOrDefault(g => Get(g, "group") is JsonObject named && IdOf(named) == IdOf(definition.Group));
+            if (group == null)
+                groups.Add(group = new JsonObject { ["group"] = definition.Group.DeepClone(), ["groupFields"] = new JsonArray() });
+            var fields = (JsonArray)Get(group, "groupFields")!;
+            var customField = fields.OfType<JsonObject>().FirstOrDefault(f => IdOf(f) == id);
+            if (customField == null)
+                fields.Add(customField = (JsonObject)definition.Field.DeepClone());
+            Set(customField, "values", new JsonArray(new JsonObject { ["id"] = "1", ["value"] = Get(sent, "value")?.DeepClone() }));
+        }
+        return groups;
+    }
+
+    private static Dictionary<string, (JsonObject Group, JsonObject Field)> Definitions(JsonNode? node)
+    {
+        var definitions = new Dictionary<string, (JsonObject Group, JsonObject Field)>();
+        void Walk(JsonNode? n)
+        {
+            if (n is JsonObject o && Get(o, "group") is JsonObject group)
+            {
+                if (Get(o, "groupFields") is JsonArray fields) // grouped values
+                    foreach (var field in fields.OfType<JsonObject>())
+                        definitions.TryAdd(IdOf(field)!, (group, new JsonObject(field.Where(f => f.Key != "values").Select(f => KeyValuePair.Create(f.Key, f.Value?.DeepClone())))));
+                else if (IdOf(o) is { } id) // a setup definition
+                    definitions.TryAdd(id, (group, new JsonObject { ["id"] = o["id"]!.DeepClone(), ["name"] = Get(o, "name")?.DeepClone() }));
+            }
+            foreach (var child in n switch { JsonObject o2 => o2.Select(p => p.Value), JsonArray a => a, _ => [] })
+                Walk(child);
+        }
+        Walk(node);
+        return definitions;
+    }
+
+    // Part of the stand-in: an item of a collection that other items hold (a subscription's addons), by the collection's name
+    private Found Nested(string name, string id) =>
+        _paths.SelectMany(p => Arrays(p.Key, p.Value)).Where(a => a.Path.Split('/')[^1] == name)
+            .Select(a => new Found(a.Array.FirstOrDefault(i => string.Equals(IdOf(i), id, StringComparison.OrdinalIgnoreCase)), a.Array, a.Path))
+            .FirstOrDefault(f => f.Node != null);
+
+    private static IEnumerable<(string Path, JsonArray Array)> Arrays(string path, JsonNode? node) => node switch
+    {
+        JsonArray a => a.OfType<JsonObject>().SelectMany(i => i.SelectMany(f => Arrays($"{path}/{IdOf(i)}/{f.Key.ToLowerInvariant()}", f.Value))).Prepend((path, a)),
+        JsonObject o => o.SelectMany(f => Arrays($"{path}/{f.Key.ToLowerInvariant()}", f.Value)),
+        _ => [],
+    };
+
+    // Part of the stand-in: V2 sets an account's sync options for one system ({systemName, systemCode, customFields: [{apiField, value}]})
+    // where V3 reads them, accounts/{id}/systems/{systemCode}/syncoptions
+    private IResult SyncOptions(string[] account, JsonObject body)
+    {
+        if (Resolve(string.Join('/', account)) is not { IsItem: true })
+            return Results.NotFound();
+        var code = Get(body, "systemCode") ?? throw new FormatException("The body must give the systemCode.");
+        var path = $"{string.Join('/', account)}/systems/{Text((JsonValue)code)}/syncoptions";
+        var document = _paths.GetValueOrDefault(path) as JsonObject ?? new JsonObject { ["systems"] = new JsonArray() };
+        var systems = (JsonArray)Get(document, "systems")!;
+        var system = systems.OfType<JsonObject>().FirstOrDefault(s => IdOf(s) == Text((JsonValue)code));
+        if (system == null)
+            systems.Add(system = new JsonObject { ["id"] = code.DeepClone(), ["name"] = Get(body, "systemName")?.DeepClone(), ["options"] = new JsonArray() });
+        var options = Get(system, "options") as JsonArray ?? (JsonArray)Set(system, "options", new JsonArray())!;
+        foreach (var sent in (Get(body, "customFields") as JsonArray ?? []).OfType<JsonObject>())
+        {
+            var name = Get(sent, "apiField")?.ToString();
+            var option = options.OfType<JsonObject>().FirstOrDefault(o => Get(o, "name")?.ToString() == name || Get(o, "alias")?.ToString() == name);
+            if (option == null)
+                options.Add(option = new JsonObject { ["name"] = name });
+            Set(option, "value", Get(sent, "value")?.DeepClone());
+        }
+        _paths[path] = document;
+        return Json(document.DeepClone());
     }
 
     private static void Touch(JsonObject item) { if (Key(item, "updatedAt") != null) Set(item, "updatedAt", DateTimeOffset.UtcNow.ToString("o")); }

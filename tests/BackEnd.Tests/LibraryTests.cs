@@ -46,10 +46,18 @@ public sealed class LibraryTests : IDisposable
     [Fact]
     public async Task L2_accounts_are_created_read_patched_and_get_addresses()
     {
-        var created = await _client.CreateAccountV3(new AccountCreate { Name = "Umbrella", CreditLimit = 5, BillToAccountId = 1 });
-        var read = await _client.GetAccountV3(created.Id).SingleAsync();
+        var created = await _client.CreateAccountV3(new AccountCreate { Name = "Umbrella", CreditLimit = 500, Taxable = true, BillToAccountId = 1, TaxAuthorityId = 1,
+            CustomFields = [new CustomFieldValueSave { Id = 1, Value = "South" }] });
+        var read = await _client.GetAccountV3(created.Id).Include(a => a.CustomFields).SingleAsync();
         Assert.Equal("Umbrella", read.Name);
         Assert.Equal(1, read.BillToAccount.Id);
+        var region = read.CustomFields.Single().GroupFields.Single();
+        Assert.Equal(("Region", "South"), (region.Name, region.Values.Single().Value));
+
+        // V2 reads the account that V3 wrote, in its own names, and filters on them
+        var readV2 = await _client.GetAccount(created.Id);
+        Assert.Equal((true, 500m), (readV2.IsTaxable, readV2.CreditLimitAmount));
+        Assert.Contains(created.Id, (await All(_client.GetAccounts().WhereRemote(a => a.CreditLimitAmount >= 300))).Select(a => a.id));
 
         var patch = new JsonPatchDocument<AccountV3>().Replace(a => a.Name, "Umbrella Corp");
         Assert.Equal("Umbrella Corp", (await _client.UpdateAccount(created.Id, patch)).Name);
@@ -64,7 +72,14 @@ public sealed class LibraryTests : IDisposable
     [Fact]
     public async Task L3_subscriptions_are_listed_suspended_and_changed()
     {
+        var product = Guid.Parse(_standIn.Seed["store"]!["products"]![0]!["id"]!.ToString());
+        var createdV2 = await _client.CreateSubscription(new CreateSubscriptionRequest { name = "V2", unit = "License", quantity = 1, productId = product, account = new AccountDto { id = 1 } });
+        Assert.Equal("License", (await _client.GetSubscription(createdV2).SingleAsync()).Unit.Name);
+
         var subscription = (await _client.GetSubscriptions(1, 10, null, "account/id eq 1")).data.First();
+        await _client.AddAddonToSubscription(new AddAddonToSubscriptionRequest { subscriptionId = subscription.Id, productId = product, quantity = 3 });
+        Assert.Contains(await _client.GetSubscriptionAddons(subscription.Id), a => a.Product?.Id == product && a.Quantity == 3);
+        Assert.Contains((await _client.GetSubscription(subscription.Id, true)).addons, a => a.Product?.Id == product);
         var response = await _client.SuspendSubscription(subscription.Id, new SubscriptionActionRequest { comments = "test" });
         Assert.True(response.Succeed);
         Assert.Equal(SubscriptionStatus.Suspended, (await _client.GetSubscription(subscription.Id).SingleAsync()).Status);

@@ -116,7 +116,8 @@ public sealed class ModuleTests : IDisposable
         Assert.Equal("Main St 1", account["billingAddress"]!["address"]!.ToString());
         Assert.Equal("Suite 9", account["billingAddress"]!["address2"]!.ToString());
         Assert.Equal(2, (int)account["billingAddress"]!["stateId"]!);
-        Assert.Equal("[{\"id\":1,\"value\":\"blue\"},{\"id\":2,\"value\":\"a=b\"}]", account["customFields"]!.ToString(Newtonsoft.Json.Formatting.None));
+        Assert.Equal(new[] { "Region=blue", "Vendor=a=b" }, Run($"(Get-IwcAccountById {id} -Include customfields).CustomFields.GroupFields | " +
+            "ForEach-Object { \"$($_.Name)=$($_.Values.Value)\" }").Select(o => o.ToString()));
     }
 
     [Fact]
