@@ -449,7 +449,7 @@ sealed class Store(JsonObject seed)
                     foreach (var field in fields.OfType<JsonObject>())
                         definitions.TryAdd(IdOf(field)!, (group, new JsonObject(field.Where(f => f.Key != "values").Select(f => KeyValuePair.Create(f.Key, f.Value?.DeepClone())))));
                 else if (IdOf(o) is { } id) // a setup definition
-                    definitions.TryAdd(id, (group, new JsonObject { ["id"] = o["id"]!.DeepClone(), ["name"] = Get(o, "name")?.DeepClone() }));
+                    definitions.TryAdd(id, (group, new JsonObject { ["id"] = Get(o, "id")!.DeepClone(), ["name"] = Get(o, "name")?.DeepClone() }));
             }
             foreach (var child in n switch { JsonObject o2 => o2.Select(p => p.Value), JsonArray a => a, _ => [] })
                 Walk(child);
@@ -477,13 +477,13 @@ sealed class Store(JsonObject seed)
     {
         if (Resolve(string.Join('/', account)) is not { IsItem: true })
             return Results.NotFound();
-        var code = Get(body, "systemCode") ?? throw new FormatException("The body must give the systemCode.");
-        var path = $"{string.Join('/', account)}/systems/{Text((JsonValue)code)}/syncoptions";
+        var code = Get(body, "systemCode") is JsonValue given ? Text(given) : throw new FormatException("The body must give the systemCode.");
+        var path = $"{string.Join('/', account)}/systems/{code}/syncoptions";
         var document = _paths.GetValueOrDefault(path) as JsonObject ?? new JsonObject { ["systems"] = new JsonArray() };
         var systems = (JsonArray)Get(document, "systems")!;
-        var system = systems.OfType<JsonObject>().FirstOrDefault(s => IdOf(s) == Text((JsonValue)code));
+        var system = systems.OfType<JsonObject>().FirstOrDefault(s => IdOf(s) == code);
         if (system == null)
-            systems.Add(system = new JsonObject { ["id"] = code.DeepClone(), ["name"] = Get(body, "systemName")?.DeepClone(), ["options"] = new JsonArray() });
+            systems.Add(system = new JsonObject { ["id"] = Get(body, "systemCode")!.DeepClone(), ["name"] = Get(body, "systemName")?.DeepClone(), ["options"] = new JsonArray() });
         var options = Get(system, "options") as JsonArray ?? (JsonArray)Set(system, "options", new JsonArray())!;
         foreach (var sent in (Get(body, "customFields") as JsonArray ?? []).OfType<JsonObject>())
         {

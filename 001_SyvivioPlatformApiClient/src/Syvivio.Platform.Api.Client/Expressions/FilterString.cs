@@ -77,21 +77,21 @@ namespace Syvivio.Platform.Api.Client.Expressions
 
         private static string FieldName(MemberExpression member, ParameterExpression parameter, bool camelCase, IReadOnlyDictionary<string, string> toReplace)
         {
-            var names = new List<string>();
-            var jsonNames = new List<string>();
+            var members = new List<MemberInfo>();
             Expression current = member;
             while (current is MemberExpression m)
             {
-                names.Insert(0, m.Member.Name);
-                jsonNames.Insert(0, m.Member.GetCustomAttribute<JsonPropertyAttribute>()?.PropertyName);
+                members.Insert(0, m.Member);
                 current = m.Expression;
             }
             if (current != parameter)
                 throw new NotSupportedException($"The expression {member} can not be sent as a filter.");
 
-            if (toReplace != null && toReplace.TryGetValue(string.Join(".", names), out var replaced))
+            if (toReplace != null && toReplace.TryGetValue(string.Join(".", members.Select(m => m.Name)), out var replaced))
                 return replaced;
-            return string.Join("/", names.Select((n, i) => jsonNames[i] ?? (camelCase ? char.ToLowerInvariant(n[0]) + n.Substring(1) : n)));
+            // a member's JSON name as it is, else its C# name
+            return string.Join("/", members.Select(m => m.GetCustomAttribute<JsonPropertyAttribute>()?.PropertyName
+                ?? (camelCase ? char.ToLowerInvariant(m.Name[0]) + m.Name.Substring(1) : m.Name)));
         }
 
         private static string Literal(object value)
