@@ -105,6 +105,10 @@ public sealed class LibraryTests : IDisposable
         Assert.Equal(OrderStatusType.Completed, (await _client.GetOrderExecutionStatus(order.Id)).Status);
         await _client.DeleteOrder(order.Id);
         await Assert.ThrowsAsync<HttpRequestException>(() => _client.DeleteOrder(order.Id));
+
+        var seeded = Guid.Parse(_standIn.Seed["store"]!["orders"]![0]!["id"]!.ToString());
+        var groups = (await All(_client.GetOrderItems(seeded))).Single().Characteristics.Groups;
+        Assert.Equal("Licensing", groups.Single().Name);
     }
 
     [Fact]

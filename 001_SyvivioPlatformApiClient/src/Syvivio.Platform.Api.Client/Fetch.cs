@@ -39,7 +39,7 @@ namespace Syvivio.Platform.Api.Client
 
         internal int Version => _version;
 
-        internal async Task<TResult> MakeRequest<TResult>(IReadOnlyDictionary<string, string> query = null)
+        internal async Task<TResult> MakeRequest<TResult>(IReadOnlyDictionary<string, string> query = null, CancellationToken cancellationToken = default)
         {
             var filter = _filter != null
                 ? Expressions.FilterString.Generate(_filter, true, _toReplace)
@@ -54,13 +54,13 @@ namespace Syvivio.Platform.Api.Client
             using var request = new HttpRequestMessage(HttpMethod.Get, _url + (_url.Contains('?') ? "&" : "?") + string.Join("&", queryString.Select(a => a.Key + "=" + Uri.EscapeDataString(a.Value))));
             if(_version == 3)
                 request.Headers.Add("X-Api-Version", "3");
-            using var response = await _httpClient.SendAsync(request).ConfigureAwait(false);
+            using var response = await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
             return await response.Content.ReadAsJsonAsync<TResult>().ConfigureAwait(false);
         }
 
         public async IAsyncEnumerator<T> GetAsyncEnumerator(CancellationToken cancellationToken = default)
         {
-            foreach (var item in await MakeRequest<List<T>>())
+            foreach (var item in await MakeRequest<List<T>>(cancellationToken: cancellationToken))
                 yield return item;
         }
 

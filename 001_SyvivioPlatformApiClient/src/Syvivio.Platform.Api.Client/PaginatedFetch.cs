@@ -25,8 +25,8 @@ namespace Syvivio.Platform.Api.Client
             {
                 var query = new Dictionary<string, string> { { "page", pageNumber.ToString() }, { "size", _pageSize.ToString() } };
                 page = _fetch.Version == 3
-                    ? await _fetch.MakeRequest<PaginatedData3<T>>(query)
-                    : await _fetch.MakeRequest<PaginatedData<T>>(query);
+                    ? await _fetch.MakeRequest<PaginatedData3<T>>(query, cancellationToken)
+                    : await _fetch.MakeRequest<PaginatedData<T>>(query, cancellationToken);
                 foreach (var item in page?.data ?? new List<T>())
                     yield return item;
                 pageNumber++;

@@ -33,7 +33,7 @@ public class GetAccountById : PSCmdlet
 
     protected override void EndProcessing()
     {
-        System.Management.Automation.PowerShell currentSession = System.Management.Automation.PowerShell.Create(RunspaceMode.CurrentRunspace);
+        using System.Management.Automation.PowerShell currentSession = System.Management.Automation.PowerShell.Create(RunspaceMode.CurrentRunspace);
         PSClient psClient = new PSClient(currentSession, this);
 
         if (psClient.bssClient != null)

@@ -55,7 +55,7 @@ public class SetProfile : PSCmdlet
     protected override void EndProcessing() 
     {
         // Create a PowerShell instance on the current runspace
-        System.Management.Automation.PowerShell currentSession = System.Management.Automation.PowerShell.Create(RunspaceMode.CurrentRunspace);
+        using System.Management.Automation.PowerShell currentSession = System.Management.Automation.PowerShell.Create(RunspaceMode.CurrentRunspace);
 
         string password = ReadPasswordFromUser(currentSession);
         string clientSecret = ReadClientSecretFromUser(currentSession);
@@ -74,7 +74,7 @@ public class SetProfile : PSCmdlet
             return;
         }
 
-        result = ConfigUtils.WriteToFile(SessionState.Path.CurrentFileSystemLocation.Path + System.IO.Path.DirectorySeparatorChar, Name, configBody);
+        result = ConfigUtils.WriteToFile(SessionState.Path.CurrentFileSystemLocation.ProviderPath + System.IO.Path.DirectorySeparatorChar, Name, configBody);
 
 
         // Output contents of newly created config

@@ -44,7 +44,7 @@ public class UseProfile : PSCmdlet
         }
 
         else {
-            string currentLocation = SessionState.Path.CurrentFileSystemLocation.Path + System.IO.Path.DirectorySeparatorChar;
+            string currentLocation = SessionState.Path.CurrentFileSystemLocation.ProviderPath + System.IO.Path.DirectorySeparatorChar;
             // Set environment variable: ConfigPath to value of current CWD
             SessionState.PSVariable.Set(new PSVariable("ConfigPath", currentLocation, ScopedItemOptions.Private));
         }

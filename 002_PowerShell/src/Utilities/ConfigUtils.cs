@@ -53,7 +53,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.Utilities
                 try
                 {
                     string jsonValues = File.ReadAllText(fullPath);
-                    values = JsonConvert.DeserializeObject<Dictionary<string, string>>(jsonValues);
+                    values = JsonConvert.DeserializeObject<Dictionary<string, string>>(jsonValues) ?? values;
                 }
                 catch (SecurityException)
                 {
@@ -63,6 +63,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.Utilities
                 {
                     Console.WriteLine("There was a problem reading the file.");
                     Console.WriteLine(ce.ToString());
+                    throw;
                 }
             }
 

@@ -15,6 +15,8 @@ namespace syvivio.Platform.API.SDK.PowerShell.Utilities
                 {
                     CustomFieldValueSave customField = new CustomFieldValueSave();
                     endIndex = customFields[i].IndexOf(equalsSign);
+                    if (endIndex < 0)
+                        throw new ArgumentException($"Custom field '{customFields[i]}' must be written as id=value.");
                     var fieldId = customFields[i].Substring(0, endIndex);
                     var fieldValue = customFields[i].Substring(endIndex + 1);
                     customField.Id = int.Parse(fieldId);
@@ -37,6 +39,8 @@ namespace syvivio.Platform.API.SDK.PowerShell.Utilities
                 {
                     UpdateSyncOptionValue customField = new UpdateSyncOptionValue();
                     endIndex = customFields[i].IndexOf(equalsSign);
+                    if (endIndex < 0)
+                        throw new ArgumentException($"Sync option value '{customFields[i]}' must be written as apiField=value.");
                     var fieldApiField = customFields[i].Substring(0, endIndex);
                     var fieldValue = customFields[i].Substring(endIndex + 1);
                     customField.apiField = fieldApiField;

@@ -19,7 +19,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Common
         protected override void EndProcessing()
         {
             string moduleName = "syvivio.Platform.API.SDK.PowerShell";
-            PowerShell session = PowerShell.Create(RunspaceMode.CurrentRunspace);
+            using PowerShell session = PowerShell.Create(RunspaceMode.CurrentRunspace);
             var getCommandCmdlet = new CmdletInfo("Get-Command", typeof(GetCommandCommand));
 
             if (Verb == null && Noun == null)

@@ -18,7 +18,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Common
 
         protected override void EndProcessing()
         {
-            PowerShell currentSession = PowerShell.Create(RunspaceMode.CurrentRunspace);
+            using PowerShell currentSession = PowerShell.Create(RunspaceMode.CurrentRunspace);
             var getModuleCmdlet = new CmdletInfo("Get-Module", typeof(GetModuleCommand));
 
             // Get module info
@@ -27,8 +27,8 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Common
             Collection<PSObject> moduleCollection = currentSession.Invoke();
             string? moduleName = moduleCollection[0].Properties["Name"].Value.ToString();
             string? moduleVersion = moduleCollection[0].Properties["Version"].Value.ToString();
-            string? moduleCompany = moduleCollection[0].Properties["CompanyName"].Value.ToString();
-            string? moduleDescription = moduleCollection[0].Properties["Description"].Value.ToString();
+            string? moduleCompany = moduleCollection[0].Properties["CompanyName"].Value?.ToString();
+            string? moduleDescription = moduleCollection[0].Properties["Description"].Value?.ToString();
             var moduleCmdletCollection = (Dictionary<string, CommandInfo>)moduleCollection[0].Properties["ExportedCommands"].Value;
 
             PowerShell session = currentSession;
@@ -119,7 +119,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Common
                 "</html>";
 
             // get current directory of the shell
-            string outputFilePath = SessionState.Path.CurrentFileSystemLocation.Path + Path.DirectorySeparatorChar;
+            string outputFilePath = SessionState.Path.CurrentFileSystemLocation.ProviderPath + Path.DirectorySeparatorChar;
             try
             {
                 File.WriteAllText(Path.Combine(outputFilePath, outputFileName), helpFileContent);
@@ -129,9 +129,9 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Common
             {
                 WriteObject("PowerShell does not have the required permissions. Please run as administrator and try again!");
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                WriteObject("There was a problem creating the file.");
+                WriteError(new ErrorRecord(e, "CreateFileFailed", ErrorCategory.WriteError, outputFilePath));
             }
         }
 
@@ -167,7 +167,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Common
 
             // get current directory of the shell
             string outputFileName = name + "-" + version + ".pdf";
-            string outputFilePath = SessionState.Path.CurrentFileSystemLocation.Path + Path.DirectorySeparatorChar;
+            string outputFilePath = SessionState.Path.CurrentFileSystemLocation.ProviderPath + Path.DirectorySeparatorChar;
             string fileFullPath = Path.Combine(outputFilePath, outputFileName);
 
             string headerContent = $"{name}\n" +
@@ -187,7 +187,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Common
                     try
                     {
                         printFont = new Font("Calibri", 10);
-                        PrintDocument pd = new PrintDocument();
+                        using PrintDocument pd = new PrintDocument();
                         pd.PrintPage += new PrintPageEventHandler(pd_PrintPage);
                         pd.PrinterSettings.PrinterName = "Microsoft Print to PDF";
                         pd.PrinterSettings.PrintToFile = true;
@@ -198,6 +198,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Common
                     finally
                     {
                         streamToPrint.Close();
+                        printFont?.Dispose();
                     }
                 }
                 catch (Exception)

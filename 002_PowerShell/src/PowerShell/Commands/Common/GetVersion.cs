@@ -12,7 +12,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Common
     {
         protected override void EndProcessing()
         {
-            PowerShell session = PowerShell.Create(RunspaceMode.CurrentRunspace);
+            using PowerShell session = PowerShell.Create(RunspaceMode.CurrentRunspace);
             var getModuleCmdlet = new CmdletInfo("Get-Module", typeof(GetModuleCommand));
             session.Commands.Clear();
             session.AddCommand(getModuleCmdlet);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace Syvivio.Platform.Api.Client.Models.Api.V3
 {
@@ -15,6 +16,7 @@ namespace Syvivio.Platform.Api.Client.Models.Api.V3
             };
         }
 
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public IList<OrderItemCharacteristicGroup> Groups { get; set; }
     }
 }

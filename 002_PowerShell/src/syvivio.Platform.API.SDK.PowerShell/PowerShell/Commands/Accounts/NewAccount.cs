@@ -175,7 +175,8 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Accounts
         #region methods
         protected override void ProcessRecord()
         {
-            var client = new PSClient(System.Management.Automation.PowerShell.Create(RunspaceMode.CurrentRunspace), this);
+            using var currentSession = System.Management.Automation.PowerShell.Create(RunspaceMode.CurrentRunspace);
+            var client = new PSClient(currentSession, this);
             if (client.bssClient != null)
             {
                 switch (ParameterSetName)
