@@ -9,7 +9,7 @@ using Xunit;
 using V3 = Syvivio.Platform.Api.Client.Models.Api.V3;
 
 /// <summary>
-/// The library's jobs (L1-L11) through BssClientProvider, BssClient and BssSystemClient against the stand-in.
+/// The library's jobs through BssClientProvider, BssClient and BssSystemClient against the stand-in.
 /// </summary>
 [Collection("stand-in")]
 public sealed class LibraryTests : IDisposable
@@ -34,7 +34,7 @@ public sealed class LibraryTests : IDisposable
     }
 
     [Fact]
-    public async Task L1_connects_with_the_password_grant_or_a_bearer_token()
+    public async Task Connects_with_the_password_grant_or_a_bearer_token()
     {
         await _client.Verify();
         using var bearer = new BssClient(_standIn.Credential("apiToken"), _standIn.BaseUri, NullLogger.Instance);
@@ -44,7 +44,7 @@ public sealed class LibraryTests : IDisposable
     }
 
     [Fact]
-    public async Task L2_accounts_are_created_read_patched_and_get_addresses()
+    public async Task Accounts_are_created_read_patched_and_get_addresses()
     {
         var created = await _client.CreateAccountV3(new AccountCreate { Name = "Umbrella", CreditLimit = 500, Taxable = true, BillToAccountId = 1, TaxAuthorityId = 1,
             CustomFields = [new CustomFieldValueSave { Id = 1, Value = "South" }] });
@@ -70,7 +70,7 @@ public sealed class LibraryTests : IDisposable
     }
 
     [Fact]
-    public async Task L3_subscriptions_are_listed_suspended_and_changed()
+    public async Task Subscriptions_are_listed_suspended_and_changed()
     {
         var product = Guid.Parse(_standIn.Seed["store"]!["products"]![0]!["id"]!.ToString());
         var createdV2 = await _client.CreateSubscription(new CreateSubscriptionRequest { name = "V2", unit = "License", quantity = 1, productId = product, account = new AccountDto { id = 1 } });
@@ -89,7 +89,7 @@ public sealed class LibraryTests : IDisposable
     }
 
     [Fact]
-    public async Task L4_products_and_their_pricing()
+    public async Task Products_and_their_pricing()
     {
         var products = await _client.GetProducts(1, 10);
         var product = products.data.First();
@@ -98,7 +98,7 @@ public sealed class LibraryTests : IDisposable
     }
 
     [Fact]
-    public async Task L5_orders_are_created_executed_and_deleted()
+    public async Task Orders_are_created_executed_and_deleted()
     {
         var order = await _client.CreateOrder(new OrderCreate { Name = "Test order", AccountId = 1 });
         await _client.ExecuteOrder(order.Id);
@@ -112,7 +112,7 @@ public sealed class LibraryTests : IDisposable
     }
 
     [Fact]
-    public async Task L6_invoices_are_listed_and_cancelled()
+    public async Task Invoices_are_listed_and_cancelled()
     {
         var invoice = (await _client.GetInvoices(1, 10, null, null, null, false)).data.First();
         Assert.NotEmpty(await _client.GetInvoiceItems(invoice.Id, false, false));
@@ -120,7 +120,7 @@ public sealed class LibraryTests : IDisposable
     }
 
     [Fact]
-    public async Task L7_contacts_are_created_and_read()
+    public async Task Contacts_are_created_and_read()
     {
         var contact = await _client.CreateContact(new ContactCreate { AccountId = 2, FirstName = "Ada", LastName = "Lovelace" });
         Assert.Equal("Lovelace", (await _client.GetContact(contact.Id, null).SingleAsync()).LastName);
@@ -128,7 +128,7 @@ public sealed class LibraryTests : IDisposable
     }
 
     [Fact]
-    public async Task L8_organization_states_are_created_and_patched()
+    public async Task Organization_states_are_created_and_patched()
     {
         Assert.NotNull(await _client.GetOrganizationInfoV3().SingleAsync());
         var state = await _client.CreateNewState(1, new CountryStateCreate { Name = "Texs", Code = "TX" });
@@ -139,14 +139,14 @@ public sealed class LibraryTests : IDisposable
     }
 
     [Fact]
-    public async Task L9_synchronization_of_accounts_and_products()
+    public async Task Synchronization_of_accounts_and_products()
     {
         Assert.NotEmpty(await All(_client.GetSynchronizedAccounts(1)));
         Assert.NotEmpty(await All(_client.GetSynchronizationProducts(1)));
     }
 
     [Fact]
-    public async Task L10_remote_queries_send_the_filter_and_the_include()
+    public async Task Remote_queries_send_the_filter_and_the_include()
     {
         var acme = await All(_client.GetAccountsV3().WhereRemote(a => a.Name == "Acme Corporation").Include(a => a.CustomFields));
         Assert.NotNull(acme.Single().CustomFields);
@@ -158,7 +158,7 @@ public sealed class LibraryTests : IDisposable
     }
 
     [Fact]
-    public async Task L11_system_client_sets_the_trial_end_and_executes_orders()
+    public async Task System_client_sets_the_trial_end_and_executes_orders()
     {
         var system = _provider.CreateBssSystemClient();
         var subscription = (await _client.GetSubscriptions(1, 10, null, null)).data.First();

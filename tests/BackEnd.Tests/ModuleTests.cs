@@ -5,7 +5,7 @@ using Newtonsoft.Json.Linq;
 using Xunit;
 
 /// <summary>
-/// The module's jobs (M1-M8), run through the built module imported into a PowerShell runspace.
+/// The module's jobs, run through the built module imported into a PowerShell runspace.
 /// </summary>
 [Collection("stand-in")]
 public sealed class ModuleTests : IDisposable
@@ -50,7 +50,7 @@ public sealed class ModuleTests : IDisposable
     private List<PSObject> Items(string script) => Run($"{script} | ForEach-Object {{ $_ }}").ToList();
 
     [Fact]
-    public void M1_Set_IwcProfile_writes_the_profile_with_secrets_read_at_the_prompt()
+    public void Set_IwcProfile_writes_the_profile_with_secrets_read_at_the_prompt()
     {
         var output = Run($"Set-IwcProfile -Name local -Path '{_folder}' -Username user -ClientKey key -BaseURL http://bss.test/");
         Assert.Equal($"File 'local.json' created at: {_folder}", output.Single().ToString());
@@ -62,7 +62,7 @@ public sealed class ModuleTests : IDisposable
     }
 
     [Fact]
-    public void M2_Use_IwcProfile_chooses_the_profile_that_the_api_cmdlets_sign_in_with()
+    public void Use_IwcProfile_chooses_the_profile_that_the_api_cmdlets_sign_in_with()
     {
         Assert.Equal("The BSS client did not initialize properly!", Run("Get-IwcAccount").Single().ToString());
         Run($"Set-IwcProfile -Name local -Username '{_standIn.Credential("username")}' -ClientKey '{_standIn.Credential("clientKey")}' -BaseURL '{_standIn.BaseUri}'");
@@ -71,7 +71,7 @@ public sealed class ModuleTests : IDisposable
     }
 
     [Fact]
-    public void M3_Get_IwcAccount_pages_filters_orders_and_includes()
+    public void Get_IwcAccount_pages_filters_orders_and_includes()
     {
         UseProfile();
         var page = Items("Get-IwcAccount -PageIndex 2 -PageSize 2 -OrderBy 'name desc'");
@@ -87,7 +87,7 @@ public sealed class ModuleTests : IDisposable
     }
 
     [Fact]
-    public void M4_Get_IwcAccountById_reads_one_account_with_include()
+    public void Get_IwcAccountById_reads_one_account_with_include()
     {
         UseProfile();
         var account = Items("Get-IwcAccountById 1 -Include billingAddress").Single();
@@ -97,7 +97,7 @@ public sealed class ModuleTests : IDisposable
     }
 
     [Fact]
-    public void M5_New_EvvimexAccount_creates_from_parameters_with_lookups_address_and_custom_fields()
+    public void New_EvvimexAccount_creates_from_parameters_with_lookups_address_and_custom_fields()
     {
         UseProfile();
         var id = Run("New-EvvimexAccount -Name 'Globex' -EnableOrdering true -SeparateInvoicesEnabled false -IsTaxable true -CreditLimit 500 " +
@@ -121,7 +121,7 @@ public sealed class ModuleTests : IDisposable
     }
 
     [Fact]
-    public void M5_New_EvvimexAccount_creates_from_a_json_body()
+    public void New_EvvimexAccount_creates_from_a_json_body()
     {
         UseProfile();
         var id = Run("New-EvvimexAccount -Body '{\"name\": \"Initech\", \"creditLimit\": 10, \"orderingEnabled\": true}'").Single();
@@ -148,7 +148,7 @@ public sealed class ModuleTests : IDisposable
     }
 
     [Fact]
-    public void M6_Get_EvvimexCommand_lists_the_commands_by_verb_and_noun()
+    public void Get_EvvimexCommand_lists_the_commands_by_verb_and_noun()
     {
         string Names(string script) => string.Join(",", Run($"{script} | Out-String -Width 200").Single().ToString()
             .Split('\n').Select(l => l.Split(' ')[0].Trim()).Where(n => n.Contains('-') && !n.StartsWith("-")));
@@ -159,14 +159,14 @@ public sealed class ModuleTests : IDisposable
     }
 
     [Fact]
-    public void M7_Get_EvvimexVersion_gives_the_module_version()
+    public void Get_EvvimexVersion_gives_the_module_version()
     {
         var version = Run("Get-EvvimexVersion | ForEach-Object { $_ }").Single();
         Assert.Equal("1.0.0", version.Properties["syvivio.Platform.API.SDK.PowerShell version"].Value.ToString());
     }
 
     [Fact]
-    public void M8_Get_EvvimexToolDocumentation_writes_the_full_help_of_every_command()
+    public void Get_EvvimexToolDocumentation_writes_the_full_help_of_every_command()
     {
         Assert.Equal($"File 'syvivio.Platform.API.SDK.PowerShell-1.0.0.html' created at: {_folder}/", Run("Get-EvvimexToolDocumentation").Single().ToString());
         var html = File.ReadAllText(Path.Combine(_folder, "syvivio.Platform.API.SDK.PowerShell-1.0.0.html"));

@@ -7,7 +7,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.Utilities
     {
         internal static string CreateConfigBodyForTemplate()
         {
-            var fullPath = JsonConvert.SerializeObject(new Dictionary<string, string>
+            var configBody = JsonConvert.SerializeObject(new Dictionary<string, string>
             {
                 { "Version", "3" },
                 { "Username", "" },
@@ -17,12 +17,12 @@ namespace syvivio.Platform.API.SDK.PowerShell.Utilities
                 { "BaseURL", "" }
             }, Newtonsoft.Json.Formatting.Indented);
 
-            return fullPath;
+            return configBody;
         }
 
         internal static string CreateConfigBody(string username, string password, string clientKey, string clientSecret, string baseURL)
         {
-            var fullPath = JsonConvert.SerializeObject(new Dictionary<string, string>
+            var configBody = JsonConvert.SerializeObject(new Dictionary<string, string>
             {
                 { "Version", "3" },
                 { "Username", username },
@@ -32,7 +32,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.Utilities
                 { "BaseURL", baseURL }
             }, Newtonsoft.Json.Formatting.Indented);
 
-            return fullPath;
+            return configBody;
         }
 
         internal static Dictionary<string,string> ReadConfigFromFile(string path, string filename)

@@ -64,7 +64,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.Common
         {
             // encrypted is a String that contains hexadecimal characters ("00-FF").
             // Convert string to a byte[]
-            String encryptedDataHex = null;
+            String decryptedText = null;
             int NumberChars = encrypted.Length / 2;
             byte[] encryptedData = new byte[NumberChars];
             for (var i = 0; i < NumberChars; i++)
@@ -78,15 +78,15 @@ namespace syvivio.Platform.API.SDK.PowerShell.Common
             {
                 // Decrypt the data.
                 byte[] decryptedData = ProtectedData.Unprotect(encryptedData, null, DataProtectionScope.CurrentUser);
-                encryptedDataHex = Encoding.Unicode.GetString(decryptedData);
+                decryptedText = Encoding.Unicode.GetString(decryptedData);
             }
             else
             {
                 // Off Windows, ConvertFrom-SecureString writes the UTF-16 bytes as hex without encryption
-                encryptedDataHex = Encoding.Unicode.GetString(encryptedData);
+                decryptedText = Encoding.Unicode.GetString(encryptedData);
             }
             
-            return encryptedDataHex;
+            return decryptedText;
         }
 
     }

@@ -31,34 +31,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Common
             string? moduleDescription = moduleCollection[0].Properties["Description"].Value?.ToString();
             var moduleCmdletCollection = (Dictionary<string, CommandInfo>)moduleCollection[0].Properties["ExportedCommands"].Value;
 
-            PowerShell session = currentSession;
-            string name = moduleName;
-            if(moduleName == null)
-            {
-                name = "N/A";
-                moduleName = name;
-            }
-            string version = moduleVersion;
-            if(moduleVersion == null)
-            {
-                version = "N/A";
-                moduleVersion = version;
-            }
-            string company = moduleCompany;
-            if(moduleCompany == null)
-            {
-                company = "N/A";
-                moduleCompany = company;
-            }
-            string description = moduleDescription;
-            if(moduleDescription == null)
-            {
-                description = "N/A";
-                moduleDescription = description;
-            }
-            Dictionary<string, CommandInfo> cmdlets = moduleCmdletCollection;
-
-            CreateHTMLHelpFile(session, name, version, company, description, cmdlets);
+            CreateHTMLHelpFile(currentSession, moduleName ?? "N/A", moduleVersion ?? "N/A", moduleCompany ?? "N/A", moduleDescription ?? "N/A", moduleCmdletCollection);
         }
 
         protected void CreateHTMLHelpFile(PowerShell currentSession,

@@ -219,9 +219,7 @@ namespace syvivio.Platform.API.SDK.PowerShell.PowerShell.Commands.Accounts
 
         private AccountCreate CreateAccountObjectFromBody()
         {
-            var account = new AccountCreate();
-            account = JsonConvert.DeserializeObject<AccountCreate>(Body);
-            return account;
+            return JsonConvert.DeserializeObject<AccountCreate>(Body);
         }
 
         private AccountCreate CreateAccountObject(Syvivio.Platform.Api.Client.Abstractions.IBssClient bssClient)
